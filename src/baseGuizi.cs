@@ -409,11 +409,10 @@ public class baseGuizi : MonoBehaviour {
             gameSceneManager.instance.useItem(overDesotryItemName, true);
         }
 
-        // A filled mask name makes the scene call changeDontOpenGuizi with Overed_Dont_Open_guizi,
-        // then saves the mask name as not openable.
+        // A filled mask name makes the scene hide that mask, then saves it as not openable.
         if (需要隐藏的遮挡物 != string.Empty) {
             if (CallObj != null && CallObj.GetComponent<scenePanel_common>() != null) {
-                CallObj.GetComponent<scenePanel_common>().changeDontOpenGuizi(Overed_Dont_Open_guizi);
+                CallObj.GetComponent<scenePanel_common>().changeDontOpenGuizi(需要隐藏的遮挡物);
                 GameInfoDataManager.GetInstance().addDontCanOpenName(需要隐藏的遮挡物, CallObj.GetComponent<scenePanel_common>().Cur_scene);
             } else {
                print("需要隐藏的遮挡物---CallObj 为空 或 调用的物体不是主场景！！");

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The home view: coins, start (the saved level), about and more games.
+/// The home view: coins (the free coins panel), start (the saved level), about and more games.
 /// </summary>
 public class homePanel : MonoBehaviour
 {
@@ -12,6 +12,7 @@ public class homePanel : MonoBehaviour
     private Transform start_btn;
     private Transform about_btn;
     private Transform moreGame_btn;
+    private Transform gold_btn;
 
     void Awake()
     {
@@ -19,9 +20,11 @@ public class homePanel : MonoBehaviour
         start_btn = transform.Find("start");
         about_btn = transform.Find("about");
         moreGame_btn = transform.Find("moreGame");
+        gold_btn = transform.Find("gold");
         NewEventInterface.AddOnEvent(start_btn, Click, "onClick");
         NewEventInterface.AddOnEvent(about_btn, Click, "onClick");
         NewEventInterface.AddOnEvent(moreGame_btn, Click, "onClick");
+        NewEventInterface.AddOnEvent(gold_btn, Click, "onClick");
         upDataGold();
     }
 
@@ -43,7 +46,7 @@ public class homePanel : MonoBehaviour
 
     public void upDataGold()
     {
-        transform.Find("gold").GetComponent<Text>().text = "X" + GameManager.GetInstance().getGoldCount();
+        gold_btn.GetComponent<Text>().text = "X" + GameManager.GetInstance().getGoldCount();
     }
 
     public void show()
@@ -67,6 +70,11 @@ public class homePanel : MonoBehaviour
         else if (tr == moreGame_btn)
         {
             PanelManager.GetInstance().LoadOther("Prefabs/public/moreGamePanel", GameObject.Find("Canvas_ui/Root").transform);
+        }
+        else if (tr == gold_btn)
+        {
+            // At home the HUD's coin button is hidden; the coin label opens the free coins panel.
+            PanelManager.GetInstance().LoadOther("Prefabs/public/ADPanel", GameObject.Find("Canvas_ui/Root").transform);
         }
     }
 }

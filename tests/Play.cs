@@ -60,6 +60,12 @@ public class Play : IDisposable
         Host.Frame();
     }
 
+    public void Click(Transform target)
+    {
+        Assert.True(Host.Click(target.gameObject), "not active: " + target.name);
+        Host.Frame();
+    }
+
     // Loads a level as the game does, through the loading scene, and opens its first view.
     public GameObject Level(int level, string view = null)
     {
