@@ -30,39 +30,51 @@ static class Program
             if (Console.IsInputRedirected) Console.WriteLine("> " + line);
             string[] words = line.Trim().Split(' ');
             string rest = line.Trim().Substring(words[0].Length).Trim();
-            switch (words[0])
+            try
             {
-                case "": break;
-                case "quit": return 0;
-                case "click": Act(rest, go => Host.Click(go)); break;
-                case "mouseup": Act(rest, go => Host.MouseUp(go)); break;
-                case "wait": Host.Run(float.Parse(rest, CultureInfo.InvariantCulture)); break;
-                case "show": Show(rest); break;
-                case "panel":
-                    PanelManager.GetInstance().Load(words[1], words[2]);
-                    Host.Frame();
-                    break;
-                case "send":
-                    Act(words[1], go =>
-                    {
-                        int number;
-                        if (words.Length < 4) go.SendMessage(words[2]);
-                        else if (int.TryParse(words[3], out number)) go.SendMessage(words[2], number);
-                        else go.SendMessage(words[2], string.Join(" ", words.Skip(3)));
-                        return true;
-                    });
-                    break;
-                case "prefs":
-                    Console.WriteLine(rest + " = " + (PlayerPrefs.GetString(rest, null) ?? (PlayerPrefs.HasKey(rest) ? PlayerPrefs.GetInt(rest).ToString() : "(none)")));
-                    break;
-                case "net":
-                    Application.internetReachability = rest == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
-                    break;
-                case "lang": Application.systemLanguage = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), rest, true); break;
-                default: Console.WriteLine("commands: click mouseup wait show panel send prefs net lang quit"); break;
+                if (words[0] == "quit") return 0;
+                Run(words, rest);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + e.Message);
             }
         }
         return 0;
+    }
+
+    static void Run(string[] words, string rest)
+    {
+        switch (words[0])
+        {
+            case "": break;
+            case "click": Act(rest, go => Host.Click(go)); break;
+            case "mouseup": Act(rest, go => Host.MouseUp(go)); break;
+            case "wait": Host.Run(float.Parse(rest, CultureInfo.InvariantCulture)); break;
+            case "show": Show(rest); break;
+            case "panel":
+                PanelManager.GetInstance().Load(words[1], words[2]);
+                Host.Frame();
+                break;
+            case "send":
+                Act(words[1], go =>
+                {
+                    int number;
+                    if (words.Length < 4) go.SendMessage(words[2]);
+                    else if (int.TryParse(words[3], out number)) go.SendMessage(words[2], number);
+                    else go.SendMessage(words[2], string.Join(" ", words.Skip(3)));
+                    return true;
+                });
+                break;
+            case "prefs":
+                Console.WriteLine(rest + " = " + (PlayerPrefs.GetString(rest, null) ?? (PlayerPrefs.HasKey(rest) ? PlayerPrefs.GetInt(rest).ToString() : "(none)")));
+                break;
+            case "net":
+                Application.internetReachability = rest == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+                break;
+            case "lang": Application.systemLanguage = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), rest, true); break;
+            default: Console.WriteLine("commands: click mouseup wait show panel send prefs net lang quit"); break;
+        }
     }
 
     // Clicks and messages reach active objects only, as on screen; a frame then runs.

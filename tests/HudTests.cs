@@ -143,6 +143,36 @@ public class HudTests
     }
 
     [Fact]
+    public void EveryOtherItemWithACloseUpOpensItOnItsLevel()
+    {
+        using (Play play = new Play())
+        {
+            play.Level(2);
+            string[][] closeUps =
+            {
+                new[] { "2", "L2_riji", "Event_L2_riji" }, new[] { "2", "L1_1_gaiwanz", "Event_ruyuanZM2" },
+                new[] { "2", "L2_2_posunxj", "Event_posunxj" }, new[] { "1", "L1_1_ruyuanZM", "Event_ruyuanZM" },
+                new[] { "2", "L2_1_tip", "Event_tip" }, new[] { "3", "L2_2_book", "Event_book" },
+                new[] { "3", "L2_2_bingli", "Event_bingli" }, new[] { "3", "L2_2_xinfeng", "Event_xinfen" },
+                new[] { "4", "L2_guanzi", "Event_guanzi" }, new[] { "4", "L2_konggz", "Event_konggz" },
+                new[] { "4", "L2_xinjian", "Event_xinjian" }, new[] { "5", "L5_suiTie", "Event_tieSui" },
+                new[] { "6", "L6_suipian", "Event_suizhi" }, new[] { "7", "L3_kong", "Event_kong" },
+                new[] { "8", "L3_3_riji", "Event_riji" }, new[] { "8", "L3_3_shizijia", "Event_shizijia" },
+            };
+            foreach (string[] closeUp in closeUps)
+            {
+                GameManager.cur_level = int.Parse(closeUp[0]);
+                gameSceneManager.instance.getItem(closeUp[1]);
+                play.Select(closeUp[1]);
+                Host.Run(0.7f);
+                play.Click("Canvas_scene/PanelRoot/" + closeUp[2] + "/return");
+                Host.Run(0.3f);
+                Assert.False(Play.Shown("Canvas_scene/PanelRoot/" + closeUp[2]));
+            }
+        }
+    }
+
+    [Fact]
     public void TextsFollowTheDeviceLanguage()
     {
         using (Play play = new Play())

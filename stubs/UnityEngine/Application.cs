@@ -96,13 +96,11 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             if (!url.StartsWith("file://")) { download = client.GetByteArrayAsync(url); return; }
             try { download = Task.FromResult(File.ReadAllBytes(new Uri(url).LocalPath)); }
             catch (Exception e) { download = Task.FromException<byte[]>(e); }
         }
 
-        public string url { get; private set; }
         public bool isDone { get { return download.IsCompleted; } }
         public override bool keepWaiting { get { return !isDone; } }
         public string error { get { return download.IsFaulted ? download.Exception.InnerException.Message : null; } }

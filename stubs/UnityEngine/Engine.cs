@@ -269,7 +269,7 @@ namespace UnityEngine
             {
                 List<IPointerClickHandler> handlers = t.gameObject.components.OfType<IPointerClickHandler>().ToList();
                 if (handlers.Count == 0) continue;
-                PointerEventData data = new PointerEventData { pointerPress = t.gameObject };
+                PointerEventData data = new PointerEventData();
                 foreach (IPointerClickHandler h in handlers)
                 {
                     try { h.OnPointerClick(data); }

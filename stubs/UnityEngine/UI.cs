@@ -29,7 +29,6 @@ namespace UnityEngine.EventSystems
 {
     public class PointerEventData
     {
-        public GameObject pointerPress { get; set; }
     }
 
     public interface IPointerClickHandler
