@@ -9,11 +9,6 @@ public class LevelTests
 {
     const string Views = "Canvas_scene/PanelRoot/";
 
-    static scenePanel_common Flags(string view)
-    {
-        return PanelManager.GetInstance().GetPanel(view).GetComponent<scenePanel_common>();
-    }
-
     [Fact]
     public void ViewsFollowTheFlagsOfTheViewsUnderThemAndKeepWhatTheyOpened()
     {
@@ -33,11 +28,11 @@ public class LevelTests
 
             Play.Find(Views + "scene2").SendMessage("Over3");
             play.Panel("story/scene3");
-            Assert.True(Play.Shown(Views + "scene3/21") && Flags("scene3").isOver21);
+            Assert.True(Play.Shown(Views + "scene3/21") && Play.Flags("scene3").isOver21);
 
             play.Level(3, "story/scene3");
-            Assert.True(Play.Shown(Views + "scene3/21") && Flags("scene3").isOver21);
-            Assert.False(Flags("scene3").isOver3);
+            Assert.True(Play.Shown(Views + "scene3/21") && Play.Flags("scene3").isOver21);
+            Assert.False(Play.Flags("scene3").isOver3);
         }
     }
 

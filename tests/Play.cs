@@ -53,6 +53,12 @@ public class Play : IDisposable
     public static bool Shown(string path) { return Find(path) != null; }
     public static string TextOf(string path) { return Find(path).GetComponent<Text>().text; }
 
+    // The saved flags of an open level view.
+    public static scenePanel_common Flags(string view = "scene1")
+    {
+        return PanelManager.GetInstance().GetPanel(view).GetComponent<scenePanel_common>();
+    }
+
     // A click as the player makes it, then one frame.
     public void Click(string path)
     {

@@ -7,11 +7,6 @@ public class PuzzleTests
 {
     const string View = "Canvas_scene/PanelRoot/scene1";
 
-    static scenePanel_common Flags(string view = "scene1")
-    {
-        return PanelManager.GetInstance().GetPanel(view).GetComponent<scenePanel_common>();
-    }
-
     static void Give(params string[] items)
     {
         foreach (string item in items) gameSceneManager.instance.getItem(null, item);
@@ -112,8 +107,8 @@ public class PuzzleTests
             Play.Find(View).SendMessage("Over1");
             play.Click(View + "/cabinet/slot/click");
             Host.Run(0.2f);
-            Assert.True(Flags().isOver5);
-            Assert.False(Flags().isOver1);
+            Assert.True(Play.Flags().isOver5);
+            Assert.False(Play.Flags().isOver1);
             Assert.True(Play.Shown(View + "/door"));
             Assert.False(Play.Shown(View + "/mask"));
             Assert.Equal(new[] { "L3_man", "L3_jiez_hi" }, play.BagItems());
@@ -121,7 +116,7 @@ public class PuzzleTests
             Assert.False(Play.Shown(View + "/cabinet"));
 
             play.Level(2, "cabinet/scene1");
-            Assert.True(Flags().GetOver5() && !Flags().GetOver1());
+            Assert.True(Play.Flags().GetOver5() && !Play.Flags().GetOver1());
             Assert.False(Play.Shown(View + "/mask"));
             Assert.Equal(new[] { "L3_man", "L3_jiez_hi" }, play.BagItems());
         }
@@ -144,13 +139,13 @@ public class PuzzleTests
             Assert.True(Host.MouseUp(Play.Find(Lock + "4")));
             Host.Run(0.2f);
             Assert.True(Play.Shown(View + "/drawer"));
-            Assert.True(Flags().isOver2);
+            Assert.True(Play.Flags().isOver2);
 
             play.Click(View + "/lock");
             Host.Run(0.5f);
             Assert.False(Play.Shown(View + "/lock"));
             play.Level(4, "lock/scene1");
-            Assert.True(Play.Shown(View + "/drawer") && Flags().isOver2);
+            Assert.True(Play.Shown(View + "/drawer") && Play.Flags().isOver2);
         }
     }
 
@@ -208,12 +203,12 @@ public class PuzzleTests
         {
             play.Level(8, "plain/scene1");
             play.Panel("jiance/scene2");
-            Flags().Over16();
-            Flags().Over15();
-            Flags().ChangeValueToFlase(16);
+            Play.Flags().Over16();
+            Play.Flags().Over15();
+            Play.Flags().ChangeValueToFlase(16);
             Host.Run(0.2f);
             Assert.True(Play.Find("Canvas_scene/PanelRoot").transform.Find("scene2/running").gameObject.activeSelf);
-            Assert.False(Flags().isOver16);
+            Assert.False(Play.Flags().isOver16);
         }
     }
 }
