@@ -18,6 +18,7 @@ public static class Game
         Host.RegisterScene("loading", () =>
         {
             GameObject view = new GameObject("loading");
+            view.transform.SetParent(Canvases(), false);
             view.AddComponent<Text>();
             view.AddComponent<loadingText>();
             view.AddComponent<loadingManager>();

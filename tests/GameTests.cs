@@ -172,6 +172,16 @@ public class GameTests
             Assert.False(Play.Shown("Canvas_ui/Root/NoNetPanel"));
             Host.Run(0.4f);
             Assert.True(Play.Shown("Canvas_ui/Root/NoNetPanel"));
+
+            // The loading scene lasts a frame; going through it again and again meets the next check.
+            int frames = 0;
+            do
+            {
+                GameManager.GetInstance().loadLevel(2);
+                Host.Frame();
+            } while (!Play.Shown("Canvas_ui/Root/NoNetPanel") && ++frames < 31);
+            Assert.Equal("loading", UnityEngine.SceneManagement.SceneManager.activeSceneName);
+            Assert.True(Play.Shown("Canvas_ui/Root/NoNetPanel"));
         }
     }
 
