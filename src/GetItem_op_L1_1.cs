@@ -71,9 +71,8 @@ public class GetItem_op_L1_1 : baseGuizi
             item2.gameObject.SetActive(!GameInfoDataManager.GetInstance().GetGetItemState(GetItemName2));
         }
 
-        // Runs after the saved-state check above, so an item already picked up is still collected
-        // again by this call.
-        if (AotoGetItem1 == true)
+        // An item already picked up is not collected again.
+        if (AotoGetItem1 == true && !GameInfoDataManager.GetInstance().GetGetItemState(GetItemName1))
         {
             Click(item1);
         }

@@ -60,9 +60,12 @@ public class PanelManager : MonoBehaviour
         return null;
     }
 
+    /// <summary>
+    /// Closes the top close-up and shows the panel under it; the level's bottom view stays.
+    /// </summary>
     public void lastPanel(bool destroy)
     {
-        if (panelList.Count == 0)
+        if (panelList.Count < 2)
         {
             return;
         }

@@ -152,8 +152,8 @@ public class click_by_one_by : baseGuizi {
     }
 
     /// <summary>
-    /// Returns true only on a correct non-final digit. A wrong digit returns false without
-    /// resetting index, so the next expected digit stays the same.
+    /// Returns true only on a correct non-final digit. A wrong digit returns false and sets index
+    /// back to the first digit.
     /// </summary>
     private bool check(string numb) {
 
@@ -173,6 +173,7 @@ public class click_by_one_by : baseGuizi {
                 return true;
             }
         } else {
+            index = 0;
             return false;
         }
 

@@ -56,16 +56,18 @@ public class putItem_op_new : baseGuizi
                 }
                 audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
                 // Here the item is consumed before the scene is notified, which is the opposite
-                // order to the other variants.
+                // order to the other variants; useItem renames the bag's slots, so the name is
+                // read first.
+                string itemName = go.name;
                 if (不销毁道具 == false)
                 {
-                    gameSceneManager.instance.useItem(go.name, true);
+                    gameSceneManager.instance.useItem(itemName, true);
                 }
                 if (callUseItemMethod != string.Empty)
                 {
-                    CallObj.gameObject.SendMessage(callUseItemMethod, go.name);
+                    CallObj.gameObject.SendMessage(callUseItemMethod, itemName);
                 }
-                GameInfoDataManager.GetInstance().ChangePutItemState(go.name, CallObj.GetComponent<scenePanel_common>().Cur_scene, true);
+                GameInfoDataManager.GetInstance().ChangePutItemState(itemName, CallObj.GetComponent<scenePanel_common>().Cur_scene, true);
                 onOpen();
                 isOver = true;
             }

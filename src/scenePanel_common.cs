@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A level view ("scene1", "scene2", ...): its progress flags, saved per level and scene, and the
-/// parts of the view that the puzzles open or close. On Start the saved state comes back.
+/// parts of the view that the puzzles open or close. On Start the saved state comes back: the
+/// can-open and don't-open lists, what the puzzles saved under their GuiziName, then the OP states.
 /// </summary>
 public class scenePanel_common : MonoBehaviour
 {
@@ -116,6 +117,28 @@ public class scenePanel_common : MonoBehaviour
             if (name != string.Empty)
             {
                 changeDontOpenGuizi(name);
+            }
+        }
+        string[] guiziNames = GameInfoDataManager.GetInstance().GetAllGuiziName(GameManager.cur_level, Cur_scene).Split(',');
+        foreach (baseGuizi guizi in GetComponentsInChildren<baseGuizi>(true))
+        {
+            if (guizi.GuiziName == string.Empty || System.Array.IndexOf(guiziNames, guizi.GuiziName) < 0)
+            {
+                continue;
+            }
+            // Saved closed only by Over_close_guiziPath, which OtherCheck runs after guiziPath.
+            bool open = GameInfoDataManager.GetInstance().GetGuiZiState(guizi.GuiziName, Cur_scene);
+            if (guizi.guiziPath != string.Empty)
+            {
+                changeOpenGuizi(guizi.guiziPath);
+            }
+            else if (open)
+            {
+                guizi.gameObject.SetActive(true);
+            }
+            if (!open && guizi.Over_close_guiziPath != string.Empty)
+            {
+                changeDontOpenGuizi(guizi.Over_close_guiziPath);
             }
         }
         foreach (baseGuizi guizi in GetComponentsInChildren<baseGuizi>(true))

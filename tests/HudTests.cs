@@ -115,14 +115,15 @@ public class HudTests
     {
         using (Play play = new Play())
         {
-            play.Level(6);
+            play.Level(6, "plain/scene1");
             gameSceneManager.instance.getItem("L6_dianhuahaoma");
             gameSceneManager.instance.getItem("L6_zhi");
             play.Select("L6_dianhuahaoma");
             Assert.Equal("I need a file on the computer and send it to me via email. In return, I'll tell you the password", Play.TextOf("Canvas_scene/PanelRoot/Event_dianhuahaoma/info"));
             play.Click("Canvas_scene/PanelRoot/Event_dianhuahaoma/return");
             Host.Frame();
-            Assert.Empty(PanelManager.GetInstance().panelList);
+            Assert.Single(PanelManager.GetInstance().panelList);
+            Assert.True(Play.Shown("Canvas_scene/PanelRoot/scene1"));
 
             play.Select("L6_zhi");
             Assert.False(Play.Shown("Canvas_scene/PanelRoot/Event_zhi/return"));
@@ -147,7 +148,7 @@ public class HudTests
     {
         using (Play play = new Play())
         {
-            play.Level(2);
+            play.Level(2, "plain/scene1");
             string[][] closeUps =
             {
                 new[] { "2", "L2_riji", "Event_L2_riji" }, new[] { "2", "L1_1_gaiwanz", "Event_ruyuanZM2" },

@@ -36,13 +36,15 @@ public class PanelTests
     }
 
     [Fact]
-    public void PassEndsTheDialogueAndANewOneReplacesTheOpenOne()
+    public void ReturnLeavesTheLevelViewPassEndsTheDialogueAndANewOneReplacesTheOpenOne()
     {
         using (Play play = new Play())
         {
-            play.Level(2);
+            play.Level(2, "plain/scene1");
             int ended = 0;
             GameManager.GetInstance().showTalk(3, () => ended++);
+            play.Click(Talk + "/return");
+            Assert.True(Play.Shown("Canvas_scene/PanelRoot/scene1") && Play.Shown(Talk));
             Host.Run(1);
             GameManager.GetInstance().showTalk(4, () => ended += 10);
             Assert.Equal(1, ended);

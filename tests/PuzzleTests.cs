@@ -95,7 +95,7 @@ public class PuzzleTests
         using (Play play = new Play())
         {
             play.Level(2, "cabinet/scene1");
-            Give("L3_man", "L5_suiTie");
+            Give("L5_suiTie", "L3_man");
             play.Select("L3_man");
             play.Click(View + "/cabinet/slot/click");
             play.Select("L5_suiTie");
@@ -112,40 +112,60 @@ public class PuzzleTests
             Assert.True(Play.Shown(View + "/door"));
             Assert.False(Play.Shown(View + "/mask"));
             Assert.Equal(new[] { "L3_man", "L3_jiez_hi" }, play.BagItems());
+            Assert.True(GameInfoDataManager.GetInstance().GetPutItemState("L5_suiTie", 1));
+            Assert.False(GameInfoDataManager.GetInstance().GetPutItemState("L3_man", 1));
             Host.Run(0.4f);
             Assert.False(Play.Shown(View + "/cabinet"));
 
             play.Level(2, "cabinet/scene1");
             Assert.True(Play.Flags().GetOver5() && !Play.Flags().GetOver1());
             Assert.False(Play.Shown(View + "/mask"));
+            Assert.True(Play.Shown(View + "/door"));
             Assert.Equal(new[] { "L3_man", "L3_jiez_hi" }, play.BagItems());
         }
     }
 
     [Fact]
-    public void TheCodeLockOpensOnItsDigitsInOrder()
+    public void TheCodeLockOpensOnItsDigitsInOrderAndAWrongDigitStartsItOver()
     {
         using (Play play = new Play())
         {
             const string Lock = View + "/lock/btns/";
             play.Level(4, "lock/scene1");
-            play.Click(Lock + "1");
             play.Click(Lock + "3");
             play.Click(Lock + "9");
+            play.Click(Lock + "1");
             Assert.True(Host.MouseUp(Play.Find(Lock + "4")));
             Host.Run(0.2f);
             Assert.False(Play.Shown(View + "/drawer"));
+            play.Click(Lock + "3");
             play.Click(Lock + "1");
             Assert.True(Host.MouseUp(Play.Find(Lock + "4")));
             Host.Run(0.2f);
-            Assert.True(Play.Shown(View + "/drawer"));
+            Assert.True(Play.Shown(View + "/drawer") && Play.Shown(View + "/safe"));
+            Assert.False(Play.Shown(View + "/shelf"));
             Assert.True(Play.Flags().isOver2);
 
             play.Click(View + "/lock");
             Host.Run(0.5f);
             Assert.False(Play.Shown(View + "/lock"));
             play.Level(4, "lock/scene1");
-            Assert.True(Play.Shown(View + "/drawer") && Play.Flags().isOver2);
+            Assert.True(Play.Shown(View + "/drawer") && Play.Shown(View + "/safe") && Play.Flags().isOver2);
+            Assert.False(Play.Shown(View + "/shelf"));
+        }
+    }
+
+    [Fact]
+    public void AShelfThatHandsItsThingOverWhenOpenedDoesSoOnce()
+    {
+        using (Play play = new Play())
+        {
+            play.Level(3, "auto/scene1");
+            Host.Run(1.1f);
+            Assert.Equal(new[] { "L3_man" }, play.BagItems());
+            play.Level(3, "auto/scene1");
+            Host.Run(1.1f);
+            Assert.Equal(new[] { "L3_man" }, play.BagItems());
         }
     }
 
