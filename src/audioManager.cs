@@ -20,8 +20,15 @@ public class audioManager : MonoBehaviour
         source = gameObject.AddComponent<AudioSource>();
     }
 
+    /// <summary>
+    /// Nothing plays while the sound is off in the sound settings (voicePanel).
+    /// </summary>
     public void PlaySoundEffect(string path)
     {
+        if (PlayerPrefs.GetInt("sound", 1) == 0)
+        {
+            return;
+        }
         source.PlayOneShot(Resources.Load(path, typeof(AudioClip)) as AudioClip);
     }
 }

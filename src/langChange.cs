@@ -42,4 +42,19 @@ public class langChange
     {
         return pick("金币可以用来购买提示", "コインでヒントが買えます", "Coins buy hints");
     }
+
+    public static string BuyHelpText()
+    {
+        return pick("购买本关提示", "このステージのヒントを購入", "Buy this level's hint");
+    }
+
+    public static string BuyAllHelpText()
+    {
+        return pick("购买全部提示", "すべてのヒントを購入", "Buy all hints");
+    }
+
+    public static string SoundText(bool on)
+    {
+        return on ? pick("声音：开", "サウンド：オン", "Sound: on") : pick("声音：关", "サウンド：オフ", "Sound: off");
+    }
 }

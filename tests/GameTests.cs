@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
@@ -10,14 +11,25 @@ public class GameTests
     const string Gold = "Canvas_ui/Root/uiPanel/mask/root/Button_Gold/Text";
 
     [Fact]
-    public void AHintCostsFiveCoinsOnceAndShortCoinsOpenTheStore()
+    public void AHintCostsFiveCoinsOnceAndShortCoinsOpenTheStoreWhichAnswersUnpaid()
     {
         using (Play play = new Play())
         {
+            const string Store = "Canvas_ui/Root/storePanel";
             play.Level(2);
             play.Click("Canvas_ui/Root/uiPanel/Button_help");
-            Assert.True(Play.Shown("Canvas_ui/Root/storePanel"));
+            Assert.True(Play.Shown(Store));
             Assert.False(Play.Shown("Canvas_ui/Root/helpPanel"));
+            Assert.Equal("Buy this level's hint", Play.TextOf(Store + "/root/help/Text"));
+            play.Click(Store + "/root/help");
+            play.Click(Store + "/root/allHelp");
+            Host.Frame();
+            Assert.Equal(new[] { "[store] cube1_sample_tips2: not paid", "[store] cube1_sample_alltips: not paid" }, play.log.Where(l => l.StartsWith("[store]")));
+            Assert.Null(GameManager.waitingPanel);
+            Assert.False(Play.Shown("Canvas_ui/Root/helpPanel") || GameManager.GetInstance().GetAllTip_allGame());
+            play.Click(Store + "/root/close");
+            Host.Run(0.5f);
+            Assert.False(Play.Shown(Store));
 
             GameManager.GetInstance().setGoldCount(4);
             Assert.Equal("X7", Play.TextOf(Gold));
