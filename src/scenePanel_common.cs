@@ -126,7 +126,9 @@ public class scenePanel_common : MonoBehaviour
             {
                 continue;
             }
-            // Saved closed only by Over_close_guiziPath, which OtherCheck runs after guiziPath.
+            // A saved name means a puzzle finished: its guiziPath part shows again, and a closed
+            // state (saved only by Over_close_guiziPath, after guiziPath) hides that part; an
+            // object that another puzzle opened under its name shows again.
             bool open = GameInfoDataManager.GetInstance().GetGuiZiState(guizi.GuiziName, Cur_scene);
             if (guizi.guiziPath != string.Empty)
             {
