@@ -79,10 +79,7 @@ public class PanelManager : MonoBehaviour
         {
             top.SetActive(false);
         }
-        if (panelList.Count > 0)
-        {
-            panelList[panelList.Count - 1].SetActive(true);
-        }
+        panelList[panelList.Count - 1].SetActive(true);
     }
 
     public void closeWaiting()

@@ -21,11 +21,20 @@ public class audioManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Nothing plays while the sound is off in the sound settings (voicePanel).
+    /// Sound effects on or off, kept in PlayerPrefs "sound"; the sound settings (voicePanel) switch it.
+    /// </summary>
+    public bool soundOn
+    {
+        get { return PlayerPrefs.GetInt("sound", 1) != 0; }
+        set { PlayerPrefs.SetInt("sound", value ? 1 : 0); }
+    }
+
+    /// <summary>
+    /// Nothing plays while the sound is off.
     /// </summary>
     public void PlaySoundEffect(string path)
     {
-        if (PlayerPrefs.GetInt("sound", 1) == 0)
+        if (!soundOn)
         {
             return;
         }

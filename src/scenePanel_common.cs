@@ -119,8 +119,9 @@ public class scenePanel_common : MonoBehaviour
                 changeDontOpenGuizi(name);
             }
         }
+        baseGuizi[] guizis = GetComponentsInChildren<baseGuizi>(true);
         string[] guiziNames = GameInfoDataManager.GetInstance().GetAllGuiziName(GameManager.cur_level, Cur_scene).Split(',');
-        foreach (baseGuizi guizi in GetComponentsInChildren<baseGuizi>(true))
+        foreach (baseGuizi guizi in guizis)
         {
             if (guizi.GuiziName == string.Empty || System.Array.IndexOf(guiziNames, guizi.GuiziName) < 0)
             {
@@ -143,7 +144,7 @@ public class scenePanel_common : MonoBehaviour
                 changeDontOpenGuizi(guizi.Over_close_guiziPath);
             }
         }
-        foreach (baseGuizi guizi in GetComponentsInChildren<baseGuizi>(true))
+        foreach (baseGuizi guizi in guizis)
         {
             if (guizi.saveOpenInfoKey != string.Empty)
             {

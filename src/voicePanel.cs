@@ -3,8 +3,7 @@ using DG.Tweening;
 using UnityEngine.UI;
 
 /// <summary>
-/// The sound settings: sound on or off, kept in PlayerPrefs "sound", which audioManager honours,
-/// and close.
+/// The sound settings: sound on or off (audioManager.soundOn), and close.
 /// </summary>
 public class voicePanel : MonoBehaviour
 {
@@ -20,7 +19,7 @@ public class voicePanel : MonoBehaviour
         close_btn = transform.Find("root/close");
         root = transform.Find("root");
         soundText = sound_btn.Find("Text").GetComponent<Text>();
-        soundText.text = langChange.SoundText(PlayerPrefs.GetInt("sound", 1) == 1);
+        soundText.text = langChange.SoundText(audioManager.GetInstance().soundOn);
         root.DOScale(new Vector3(1, 1, 1), 0.4f).SetEase(Ease.OutBack);
         EventInterface.AddOnEvent(sound_btn.gameObject, this.gameObject, "onClick", "onClick");
         EventInterface.AddOnEvent(close_btn.gameObject, this.gameObject, "onClick", "onClick");
@@ -30,9 +29,8 @@ public class voicePanel : MonoBehaviour
     {
         if (go.transform == sound_btn)
         {
-            bool on = PlayerPrefs.GetInt("sound", 1) == 0;
-            PlayerPrefs.SetInt("sound", on ? 1 : 0);
-            soundText.text = langChange.SoundText(on);
+            audioManager.GetInstance().soundOn = !audioManager.GetInstance().soundOn;
+            soundText.text = langChange.SoundText(audioManager.GetInstance().soundOn);
         }
         // Played after the switch, so turning the sound off is silent.
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
