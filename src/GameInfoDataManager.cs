@@ -146,15 +146,17 @@ public class GameInfoDataManager : MonoBehaviour {
 
             PlayerPrefs.DeleteKey("AllDontCanOpenName" + i1 + level);
             PlayerPrefs.DeleteKey("AllShowOBJName" + i1 + level);
-            PlayerPrefs.DeleteKey("AllPutItemName" + i1 + level);
-        }
 
-        string tempPINames = GetAllPutItemName(level);
-        string[] tempPItems = tempPINames.Split(',');
-        for (int p = 0; p < tempPItems.Length; p++) {
-            if (tempPItems[p] != string.Empty) {
-                PlayerPrefs.DeleteKey("L" + level + "PutItemState_" + tempPItems[p]);
+            // The scene's put-item names are read before their list is deleted, and each key
+            // carries the scene index as ChangePutItemState writes it.
+            string tempPINames = GetAllPutItemName(i1, level);
+            string[] tempPItems = tempPINames.Split(',');
+            for (int p = 0; p < tempPItems.Length; p++) {
+                if (tempPItems[p] != string.Empty) {
+                    PlayerPrefs.DeleteKey("L" + level + "PutItemState_" + i1 + tempPItems[p]);
+                }
             }
+            PlayerPrefs.DeleteKey("AllPutItemName" + i1 + level);
         }
 
 
@@ -200,9 +202,9 @@ public class GameInfoDataManager : MonoBehaviour {
         SetAllOPName(GameManager.cur_level, str);
     }
     public void ChangeOPState(string opName, bool open) {
-        // Contains is a substring test on the comma-joined list, so a name found inside another
-        // listed name is not appended.
-        if (!GetAllOPName(GameManager.cur_level).Contains(opName)) {
+        // The name is looked up among the list's entries, so a name found inside another listed
+        // name is still appended.
+        if (System.Array.IndexOf(GetAllOPName(GameManager.cur_level).Split(','), opName) < 0) {
             addOpName(opName);
         }
         if (open) {
@@ -257,7 +259,7 @@ public class GameInfoDataManager : MonoBehaviour {
     public void ChangeGuiZiState(string guiziName, int cru_scene, bool open) {
         // Registering the name lets deleLevelData clear this key later. The key joins level, scene
         // and name: level 3, scene 2, "door" gives "L32door".
-        if (!GetAllGuiziName(GameManager.cur_level, cru_scene).Contains(guiziName)) {
+        if (System.Array.IndexOf(GetAllGuiziName(GameManager.cur_level, cru_scene).Split(','), guiziName) < 0) {
             addGuiziName(guiziName, cru_scene);
         }
         if (open) {
@@ -356,7 +358,7 @@ public class GameInfoDataManager : MonoBehaviour {
         SetAllPutItemName(str, sceneIndex);
     }
     public void ChangePutItemState(string ItemName, int sceneIndex, bool isPut) {
-        if (!GetAllPutItemName(sceneIndex).Contains(ItemName)) {
+        if (System.Array.IndexOf(GetAllPutItemName(sceneIndex).Split(','), ItemName) < 0) {
             addPutItemName(ItemName, sceneIndex);
         }
         if (isPut) {
@@ -403,7 +405,7 @@ public class GameInfoDataManager : MonoBehaviour {
         SetAllGetItemName(str);
     }
     public void ChangeGetItemState(string ItemName, bool isGet) {
-        if (!GetAllGetItemName().Contains(ItemName)) {
+        if (System.Array.IndexOf(GetAllGetItemName().Split(','), ItemName) < 0) {
             addGetItemName(ItemName);
         }
         // Only a get is saved; passing false never clears an earlier get.

@@ -587,8 +587,12 @@ public class GameManager : MonoBehaviour {
     }
 
     IEnumerator closeCoro(int second){
+		// Only the overlay this timer was started for is closed, not a later one.
+		GameObject panel = waitingPanel;
 		yield return new WaitForSeconds (second);
-		closeWaiting_ ();
+		if (waitingPanel == panel) {
+			closeWaiting_ ();
+		}
 	}
 
 	public void goToPJ(){

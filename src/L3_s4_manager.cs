@@ -7,8 +7,7 @@ public class L3_s4_manager : MonoBehaviour
     // Use this for initialization
     void OnEnable()
     {
-        // A missing scene1 panel would fail at .gameObject before this null check is reached.
-        var ui = PanelManager.GetInstance().GetPanel("scene1").gameObject;
+        var ui = PanelManager.GetInstance().GetPanel("scene1");
         if (ui == null)
         {
             print("没有找到需要调用的物体");

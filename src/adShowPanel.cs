@@ -61,9 +61,8 @@ public class adShowPanel : MonoBehaviour
         // The default "0" makes the gap huge, so a fresh install resets the count.
         string hestory = PlayerPrefs.GetString("timeC", "0");
         int time = int.Parse(getTimeC()) - int.Parse(hestory);
-        // 8640 seconds is 2.4 hours, not a full day. For example, a window started at 100000 is
-        // reset at any open after 108640.
-        if (time > 8640)
+        // The window is a day: one started at 100000 is reset at any open after 186400.
+        if (time > 86400)
         {
             PlayerPrefs.SetInt("LookCount", 0);
         }
@@ -78,7 +77,7 @@ public class adShowPanel : MonoBehaviour
         int time_downTime = int.Parse(getTimeC()) - int.Parse(downTime);
         print(time_downTime);
         // The bonus button stays disabled for 1800 seconds (30 minutes) after the time stored by
-        // setDownlodTime. initAD turns it back on once ads are ready.
+        // setDownlodTime. initAD turns it back on once ads are ready and the cooldown has passed.
         if (time_downTime < 1800)
         {
             lookVedioByDownload.GetComponent<Button>().interactable = false;
@@ -106,7 +105,7 @@ public class adShowPanel : MonoBehaviour
             yield return new WaitForSeconds(0.5f);
         }
         lookVedio.GetComponent<Button>().interactable = true;
-        lookVedioByDownload.GetComponent<Button>().interactable = true;
+        lookVedioByDownload.GetComponent<Button>().interactable = int.Parse(getTimeC()) - int.Parse(getDownlodTime()) >= 1800;
         transform.Find("root/netWorkIsBad").gameObject.SetActive(false);
 
         // The bonus button and the rating coin reward are shown only when homePanel.isOpen is
@@ -173,7 +172,7 @@ public class adShowPanel : MonoBehaviour
     {
         int isLookCount = PlayerPrefs.GetInt("LookCount", 0);
         print("今天送的次数" + isLookCount);
-        // The first reward of a window stores its start time, which Start compares against 8640.
+        // The first reward of a window stores its start time, which Start compares against 86400.
         if (isLookCount == 0)
         {
             PlayerPrefs.SetString("timeC", getTimeC());

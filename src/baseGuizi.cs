@@ -292,9 +292,9 @@ public class baseGuizi : MonoBehaviour {
 
             }
 
-            if (saveKey_GuiziName != string.Empty) {                
-                // Here CallObj is used before the null check further down, so it must already be
-                // resolved when an opened object carries a GuiziName.
+            // The GuiziName state is saved against CallObj's scene, so it is skipped while CallObj
+            // is not resolved; the other completion steps still run.
+            if (saveKey_GuiziName != string.Empty && CallObj != null) {                
                 GameInfoDataManager.GetInstance().ChangeGuiZiState(saveKey_GuiziName, CallObj.GetComponent<scenePanel_common>().Cur_scene, true);
             }
 
@@ -324,7 +324,7 @@ public class baseGuizi : MonoBehaviour {
             }
 
           
-                if (saveKey_GuiziName2 != string.Empty) {                   
+                if (saveKey_GuiziName2 != string.Empty && CallObj != null) {                   
                         GameInfoDataManager.GetInstance().ChangeGuiZiState(saveKey_GuiziName2, CallObj.GetComponent<scenePanel_common>().Cur_scene, true);                
                 }
 

@@ -4,7 +4,7 @@ using System.Xml;
 using System.Collections.Generic;
 
 /// <summary>
-/// Hint texts keyed by game id and then region label, loaded once into a static table shared by all
+/// Hint texts keyed by region label and then game id, loaded once into a static table shared by all
 /// instances.
 /// </summary>
 public class otherInfo : MonoBehaviour
@@ -44,18 +44,18 @@ public class otherInfo : MonoBehaviour
             lang = "USA";
         }
 
-        if (!langhuageDire.ContainsKey(string .Empty + gameID))
-        {
-            print("当前EXCEl里没有该游戏提示，请添加GameID--" + gameID);
-            return string.Empty;
-        }
-
-        if (!langhuageDire[string.Empty + gameID].ContainsKey(lang))
+        if (!langhuageDire.ContainsKey(lang))
         {
             print("当前EXCEl里没有该国家提示，请添加Contury--" + lang);
             return string.Empty;
         }
-        return langhuageDire[string.Empty + gameID][lang];
+
+        if (!langhuageDire[lang].ContainsKey(string.Empty + gameID))
+        {
+            print("当前EXCEl里没有该游戏提示，请添加GameID--" + gameID);
+            return string.Empty;
+        }
+        return langhuageDire[lang][string.Empty + gameID];
 
         
     }

@@ -97,14 +97,15 @@ public class readMessagePanel : MonoBehaviour
     void showTextNext()
     {
 
-        // Alternates ">>>" with empty every 0.5 seconds by chaining the two tweens through OnKill.
-        nextText.DOText(string.Empty, 0.5f).OnKill(showTextNext1);
+        // Alternates ">>>" with empty every 0.5 seconds by chaining the two tweens through
+        // OnComplete, so the chain ends when the panel's destruction kills the running tween.
+        nextText.DOText(string.Empty, 0.5f).OnComplete(showTextNext1);
         
     }
 
     void showTextNext1()
     {
-        nextText.DOText(">>>", 0.5f).OnKill(showTextNext);
+        nextText.DOText(">>>", 0.5f).OnComplete(showTextNext);
     }
 
     void changeImage(Transform tr,string index)
@@ -183,7 +184,7 @@ public class readMessagePanel : MonoBehaviour
         talkText.text = string.Empty;
 
 
-        talkText.DOText(arr[1], time).OnKill(showNextButton);
+        talkText.DOText(arr[1], time).OnComplete(showNextButton);
 
 
     }

@@ -431,10 +431,11 @@ public class uiManager : MonoBehaviour
     {
         for (int i = 0; i < itemRoot.childCount; i++)
         {
-            // Destroy is deferred to the end of the frame, so the new clones sit after the old
-            // children until then.
+            // Destroy is deferred to the end of the frame, so the old children are detached below
+            // and the new clones are the only children.
             Destroy(itemRoot.GetChild(i).gameObject);
         }
+        itemRoot.DetachChildren();
         int itemCount_temp = 0;
         if (item_count < 7)
         {
@@ -477,7 +478,7 @@ public class uiManager : MonoBehaviour
             {
                 print(itemList[i]);
                 print("没有找到资源");
-                return;
+                sp = Resources.Load("default", typeof(Sprite)) as Sprite;
             }
             itemRoot.GetChild(i).name = itemList[i];
             GameObject item = itemRoot.GetChild(i).Find("daoju").gameObject;
@@ -513,11 +514,10 @@ public class uiManager : MonoBehaviour
             }
             else
             {
-                
+                gameSceneManager.instance.onSelectItem(tr.gameObject);
             }
         }
 
-        gameSceneManager.instance.onSelectItem(tr.gameObject);
         //进入事件
         hasEvent(tr.name);
         ShowText.instance.showText(tr.name);

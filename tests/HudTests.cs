@@ -118,6 +118,11 @@ public class HudTests
             Assert.Equal(new[] { "L3_jiez_hi", "L3_tiekuai", "L3_chuizi", "L3_kong", "L3_man" }, play.BagItems());
             Assert.Equal(94 * 6 + 10, content.sizeDelta.y);
             Assert.Equal("L3_jiez_hi,L3_tiekuai,L3_chuizi,L3_kong,L3_man", GameInfoDataManager.GetInstance().GetInventory());
+
+            Play.Find(Hud).SendMessage("updataItemList");
+            Host.Frame();
+            Assert.Equal(new[] { "L3_jiez_hi", "L3_tiekuai", "L3_chuizi", "L3_kong", "L3_man" }, play.BagItems());
+            Assert.True(content.transform.Find("L3_man/daoju").gameObject.activeSelf);
         }
     }
 

@@ -189,9 +189,9 @@ public class PuzzleTests
             Assert.False(Play.Shown(Grid + "dianLiangRoot/2"));
             foreach (string cell in new[] { "1", "2", "3", "4", "6", "7", "8", "9" }) play.Click(Grid + "btnRoot/" + cell);
             Host.Run(0.2f);
-            Assert.True(Play.Shown(View + "/safe"));
+            Assert.True(Play.Shown(View + "/safe") && Play.Shown(View + "/drawer"));
             play.Level(4, "lights/scene1");
-            Assert.True(Play.Shown(View + "/safe"));
+            Assert.True(Play.Shown(View + "/safe") && Play.Shown(View + "/drawer"));
         }
     }
 

@@ -14,6 +14,7 @@ public class SaveTests
             data.ChangeGuiZiState("door", 2, true);
             data.ChangePutItemState("cup", 2, true);
             data.ChangeGetItemState("L3_RoomKey", true);
+            data.ChangeOPState("lids", true);
             data.ChangeOPState("lid", true);
             data.saveInventory("L3_chuizi");
             data.saveDontDestoryInventory("L3_man");
@@ -30,6 +31,7 @@ public class SaveTests
             data.deleLevelData(3);
             Assert.False(data.GetGuiZiState("door", 2) || data.GetPutItemState("cup", 2) || data.GetGetItemState("L3_RoomKey"));
             Assert.True(data.GetOPState("lid", true));
+            Assert.False(PlayerPrefs.HasKey("L3PutItemState_2cup") || data.GetOPState("lid", false));
             Assert.Equal(string.Empty, data.GetInventory());
             Assert.Equal("L3_zhuang", data.GetAllDontDestoryInventory());
         }

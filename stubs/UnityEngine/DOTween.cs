@@ -1,7 +1,7 @@
 // Stand-in for DOTween (DG.Tweening), which no package registry serves: a small tween engine with
 // the shortcuts the game uses. A tween starts on the next frame from the value its target holds
-// then, moves frame by frame over its duration, ends on the end value and then calls OnKill; a tween
-// whose target was destroyed is dropped without a callback.
+// then, moves frame by frame over its duration, ends on the end value and then calls OnComplete and
+// OnKill; a tween whose target was destroyed is dropped without a callback.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +19,7 @@ namespace DG.Tweening
         internal UnityEngine.Object target;
         internal float duration, elapsed;
         internal Ease ease = Ease.OutQuad;
-        internal TweenCallback onKill;
+        internal TweenCallback onComplete, onKill;
         internal Func<Action<float>> begin;
         internal Action<float> apply;
     }
@@ -50,9 +50,12 @@ namespace DG.Tweening
                 t.apply(p >= 1 ? 1 : Eased(t.ease, p));
                 if (p < 1) continue;
                 tweens.Remove(t);
-                if (t.onKill == null) continue;
-                try { t.onKill(); }
-                catch (Exception e) { Debug.LogException(e); }
+                foreach (TweenCallback callback in new[] { t.onComplete, t.onKill })
+                {
+                    if (callback == null) continue;
+                    try { callback(); }
+                    catch (Exception e) { Debug.LogException(e); }
+                }
             }
         }
 
@@ -75,6 +78,7 @@ namespace DG.Tweening
     public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
+        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
     }
 

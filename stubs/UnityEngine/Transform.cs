@@ -52,6 +52,11 @@ namespace UnityEngine
             Engine.ActiveChanged(gameObject, was);
         }
 
+        public void DetachChildren()
+        {
+            foreach (Transform child in children.ToList()) child.SetParent(null, true);
+        }
+
         internal void Attach(Transform newParent)
         {
             if ((object)parentTransform != null) parentTransform.children.Remove(this);
