@@ -4,8 +4,8 @@ using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
 using Xunit;
 
-// Jobs 2 to 5, 9 and 10: coins and hints, purchases, level progress, the waiting overlay, the
-// no-network panel and the ads.
+// Coins and hints, purchases, level progress, the waiting overlay, the no-network panel and the
+// ads.
 public class GameTests
 {
     const string Gold = "Canvas_ui/Root/uiPanel/mask/root/Button_Gold/Text";

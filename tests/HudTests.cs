@@ -4,7 +4,7 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 12 to 16: the HUD, the bag, the item close-ups, the texts and the home screen.
+// The HUD, the bag, the item close-ups, the texts and the home screen.
 public class HudTests
 {
     const string Hud = "Canvas_ui/Root/uiPanel";

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 18: the level views and the level scripts, on small views in tests/Resources.
+// The level views and the level scripts, on small views in tests/Resources.
 public class LevelTests
 {
     const string Views = "Canvas_scene/PanelRoot/";

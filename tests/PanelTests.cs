@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 6, 7, 8 and 11: the dialogue, the tip panel, the message box and the free coins panel.
+// The dialogue, the tip panel, the message box and the free coins panel.
 public class PanelTests
 {
     const string Talk = "Canvas_scene/PanelRoot/talkPanel";

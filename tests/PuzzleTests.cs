@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Job 17: the puzzles on a level view, each on a small view of its own in tests/Resources, played
-// with clicks; what they save comes back when the level is loaded anew.
+// The puzzles on a level view, each on a small view of its own in tests/Resources, played with
+// clicks; what they save comes back when the level is loaded anew.
 public class PuzzleTests
 {
     const string View = "Canvas_scene/PanelRoot/scene1";

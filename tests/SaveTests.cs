@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 1: the save store.
+// The save store.
 public class SaveTests
 {
     [Fact]
