@@ -65,7 +65,7 @@ public class GameManager : MonoBehaviour {
             // The no-network panel is loaded once and reused while it exists; nothing here hides
             // it again.
             if (NoNetPanelOBJ == null) {
-                NoNetPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/NoNetPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+                NoNetPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/NoNetPanel", GameObject.Find("Canvas_ui/Root").transform);
             }
             
         }
@@ -73,7 +73,7 @@ public class GameManager : MonoBehaviour {
     public void showMessage(string tatil,string message) {
         // While a message box is open, later calls are dropped rather than replacing its text.
         if (messageShowObj == null) {
-            messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBox", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBox", GameObject.Find("Canvas_ui/Root").transform);
             messageShowObj.GetComponent<messageShow>().showMessage(tatil, message);
         }
     }
@@ -333,15 +333,15 @@ public class GameManager : MonoBehaviour {
         // to the coin check.
         if (cur_level ==1 ) {
             if (homePanel.isOpen == false && helpPanelOBJ == null) {
-                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform);
                 return;
             }else if( CanShowFirstTip()) {
                 if (helpPanelOBJ == null) {
-                    helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+                    helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform);
                     return;
                 }
             }else {
-                helpPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/LookVedioPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+                helpPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/LookVedioPanel", GameObject.Find("Canvas_ui/Root").transform);
                 return;
             }
         }
@@ -360,7 +360,7 @@ public class GameManager : MonoBehaviour {
         // game-wide "allTip" flag is set; otherwise a first hint costs 5 coins.
         if (GetAllTips(level) || GetFristTips(level)||GetAllTip_allGame()) {
             if (helpPanelOBJ == null) {
-                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform);
             }
             return ;
         }
@@ -390,7 +390,7 @@ public class GameManager : MonoBehaviour {
         {
             if (helpPanelOBJ == null)
             {
-                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform);
             }
             return;
         }
@@ -409,7 +409,7 @@ public class GameManager : MonoBehaviour {
         }
     }
     public void showStore() {
-        GameObject helpObj = PanelManager.GetInstance().LoadOther("Prefabs/public/storePanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+        PanelManager.GetInstance().LoadOther("Prefabs/public/storePanel", GameObject.Find("Canvas_ui/Root").transform);
     }
     public void BuyProduct(string productName)
     {
@@ -548,7 +548,7 @@ public class GameManager : MonoBehaviour {
 
     public void showTip(int id) {
         if (tipPanelOBJ ==null) {
-            tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel", GameObject.Find("Canvas_ui/Root").transform);
         }
         // The tip panel is reused across calls; only its content changes to the given id.
         tipPanelOBJ.GetComponent<showTipPanel>().showTalk(id);
@@ -582,7 +582,7 @@ public class GameManager : MonoBehaviour {
             talkPanelOBJ.GetComponent<readMessagePanel>().close();
             talkPanelOBJ = null;
         }
-        talkPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/talkPanel", GameObject.Find("Canvas_scene/PanelRoot").transform) as GameObject;
+        talkPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/talkPanel", GameObject.Find("Canvas_scene/PanelRoot").transform);
         talkPanelOBJ.GetComponent<readMessagePanel>().showTalk(id,CB);
     }
 

@@ -45,7 +45,7 @@ public class moreGamePanel : MonoBehaviour
             if (list[i] == 0)
                 continue;
             
-            Transform item = (Transform)Instantiate(itemClone);
+            Transform item = Instantiate(itemClone);
             item.Find("Image/goto/Text").GetComponent<Text>().text = otherInfo.getInfo(13);
             item.Find("Image").GetComponent<Image>().sprite = MoreGameManager.GetInstance().iconInfo[i];
             NewEventInterface.AddOnEvent(item.Find("Image"), new NewEventInterface.callBC(this.Click), "ButtononClick");

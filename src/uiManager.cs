@@ -585,7 +585,7 @@ public class uiManager : MonoBehaviour
             }
             else
             {
-                item.DOLocalMove(new Vector3(beibao.transform.localPosition.x, 0f * 100 - 1 * 163, 0), 0.5f);
+                item.DOLocalMove(new Vector3(beibao.transform.localPosition.x, -163, 0), 0.5f);
             }
         }
         else
@@ -613,7 +613,7 @@ public class uiManager : MonoBehaviour
             if (zhiOBJ == null || !zhiOBJ.gameObject.activeSelf)
             {
 
-                zhiOBJ =(GameObject) PanelManager.GetInstance().Load(string.Empty, "Event_zhi");
+                zhiOBJ = PanelManager.GetInstance().Load(string.Empty, "Event_zhi");
             }
             zhiOBJ.SendMessage("show");
         }
@@ -623,7 +623,7 @@ public class uiManager : MonoBehaviour
             if (showOBJ10 == null || !showOBJ10.gameObject.activeSelf)
             {
 
-                showOBJ10 =(GameObject) PanelManager.GetInstance().Load("riji/", "Event_L2_riji");
+                showOBJ10 = PanelManager.GetInstance().Load("riji/", "Event_L2_riji");
             }
         }
         else if(name == "L1_1_gaiwanz")
@@ -632,7 +632,7 @@ public class uiManager : MonoBehaviour
             if (showOBJ9 == null || !showOBJ9.gameObject.activeSelf)
             {
 
-                showOBJ9 = (GameObject) PanelManager.GetInstance().Load("game1/scene/", "Event_ruyuanZM2");
+                showOBJ9 = PanelManager.GetInstance().Load("game1/scene/", "Event_ruyuanZM2");
             }
 
         }else if(name=="L2_2_posunxj")
@@ -641,7 +641,7 @@ public class uiManager : MonoBehaviour
             if (showOBJ8 == null || !showOBJ8.gameObject.activeSelf)
             {
 
-                showOBJ8 = (GameObject) PanelManager.GetInstance().Load("game3/scene/", "Event_posunxj");
+                showOBJ8 = PanelManager.GetInstance().Load("game3/scene/", "Event_posunxj");
             }
         }else
         {
