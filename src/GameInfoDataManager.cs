@@ -208,17 +208,17 @@ public class GameInfoDataManager : MonoBehaviour {
             addOpName(opName);
         }
         if (open) {
-            PlayerPrefs.SetInt("L" + GameManager.cur_level + "OP" + opName, 1);
+            PlayerPrefs.SetInt("L" + GameManager.cur_level + "OP" + opName, OPEN_TYPE);
         } else {
-            PlayerPrefs.SetInt("L" + GameManager.cur_level + "OP" + opName, 0);
+            PlayerPrefs.SetInt("L" + GameManager.cur_level + "OP" + opName, NO_OPEN_TYPE);
         }
     }
     public bool GetOPState(string opName, bool Def) {
 
-        // 3 marks a key never written, so the caller's Def applies. 1 is open; any other value is
-        // closed.
+        // 3 marks a key never written, so the caller's Def applies. OPEN_TYPE is open; any other value
+        // is closed.
         int t = PlayerPrefs.GetInt("L" + GameManager.cur_level + "OP" + opName, 3);
-        if (t == 1) {
+        if (t == OPEN_TYPE) {
             return true;
         }
         else if (t == 3) {
@@ -228,7 +228,7 @@ public class GameInfoDataManager : MonoBehaviour {
                 return false;
             }
            
-        } else if(t==0) {
+        } else if(t == NO_OPEN_TYPE) {
             return false;
         } else {
             return false;
