@@ -139,42 +139,42 @@ public class baseGuizi : MonoBehaviour {
         if (!isCheck) {
             return true;
         } else {
-            bool _field;
+            bool passed1;
             if (checkTrans1 != string.Empty) {
-                Transform ss4 = PanelManager.GetInstance().GetPanel(checkTrans1);
-                _field = getbool(ss4, checkbool1);
+                Transform panel1 = PanelManager.GetInstance().GetPanel(checkTrans1);
+                passed1 = getbool(panel1, checkbool1);
             }else {
-                _field = true;
+                passed1 = true;
             }
 
-            bool _field2;
+            bool passed2;
             if (checkTrans2 != string.Empty) {
-                Transform ss5 = PanelManager.GetInstance().GetPanel(checkTrans2);
-                _field2 = getbool(ss5, checkbool2);
+                Transform panel2 = PanelManager.GetInstance().GetPanel(checkTrans2);
+                passed2 = getbool(panel2, checkbool2);
             }else {
-                _field2 = true;
+                passed2 = true;
             }
 
 
-            bool _field3;
+            bool passed3;
             if (checkTrans3 != string.Empty) {
-                Transform ss6 = PanelManager.GetInstance().GetPanel(checkTrans3);
-                _field3 = getbool(ss6, checkbool3);
+                Transform panel3 = PanelManager.GetInstance().GetPanel(checkTrans3);
+                passed3 = getbool(panel3, checkbool3);
             } else {
-                _field3 = true;
+                passed3 = true;
             }
 
 
-            bool _field4;
+            bool passed4;
             if (checkTrans4 != string.Empty) {
-                Transform ss7=PanelManager.GetInstance().GetPanel(checkTrans4);
-                _field4 = getbool(ss7, checkbool4);
+                Transform panel4=PanelManager.GetInstance().GetPanel(checkTrans4);
+                passed4 = getbool(panel4, checkbool4);
             } else {
-                _field4 = true;
+                passed4 = true;
             }
 
 
-            if (_field && _field2 && _field3 && _field4) {
+            if (passed1 && passed2 && passed3 && passed4) {
                 return true;
             } else {
                 return false;
@@ -472,22 +472,22 @@ public class baseGuizi : MonoBehaviour {
 
         Transform tr = (Transform)obj;
 
-        guiziContl gg = tr.parent.GetComponent<guiziContl>();
-        if (gg != null) {
+        guiziContl contl = tr.parent.GetComponent<guiziContl>();
+        if (contl != null) {
             if (!tr.parent.gameObject.activeSelf) {
                 return;
             }
-            Transform gg2 = tr.parent.Find("return");
-            gg.Click(gg2);
+            Transform returnBtn = tr.parent.Find("return");
+            contl.Click(returnBtn);
 
         } else {
-            Event_guiziContl gg3 = tr.parent.parent.GetComponent<Event_guiziContl>();
-            if (gg3 != null) {
+            Event_guiziContl eventContl = tr.parent.parent.GetComponent<Event_guiziContl>();
+            if (eventContl != null) {
                 if (!tr.parent.parent.gameObject.activeSelf) {
                     return;
                 }
-                Transform gg4 = tr.parent.parent.Find("return");
-                gg3.Click(gg4);
+                Transform eventReturnBtn = tr.parent.parent.Find("return");
+                eventContl.Click(eventReturnBtn);
             }
 
 
