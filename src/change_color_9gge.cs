@@ -141,29 +141,29 @@ public class change_color_9gge : baseGuizi {
     /// </summary>
     private void changeOther(int index) {
 
-        int xssd = index - 3;
-        if (xssd > 0 && xssd < 10) {
-            changeState(xssd.ToString());
+        int vertical = index - 3;
+        if (vertical > 0 && vertical < 10) {
+            changeState(vertical.ToString());
         }
 
-        int day = index - 1;
+        int horizontal = index - 1;
         // Skipping the left column stops a wrap, so 4 does not flip 3.
         if (index != 1 && index != 4 && index != 7) {
-            if ((day >= 1 && day <= 3) || (day >= 4 && day <= 6) || (day >= 7 && day <= 9)) {
-                changeState(day.ToString());
+            if ((horizontal >= 1 && horizontal <= 3) || (horizontal >= 4 && horizontal <= 6) || (horizontal >= 7 && horizontal <= 9)) {
+                changeState(horizontal.ToString());
             }
         }
 
-        day = index + 1;
+        horizontal = index + 1;
         if (index != 3 && index != 6 && index != 9) {
-            if ((day >= 1 && day <= 3) || (day >= 4 && day <= 6) || (day >= 7 && day <= 9)) {
-                changeState(day.ToString());
+            if ((horizontal >= 1 && horizontal <= 3) || (horizontal >= 4 && horizontal <= 6) || (horizontal >= 7 && horizontal <= 9)) {
+                changeState(horizontal.ToString());
             }
         }
 
-        xssd = index + 3;
-        if (xssd > 0 && xssd < 10) {
-            changeState(xssd.ToString());
+        vertical = index + 3;
+        if (vertical > 0 && vertical < 10) {
+            changeState(vertical.ToString());
         }
 
 
