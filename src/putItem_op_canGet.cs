@@ -53,9 +53,9 @@ public class putItem_op_canGet : baseGuizi
         // shown in that slot.
         for (int i = 1; i < 5; i++)
         {
-            string tb = PlayerPrefs.GetString(GameManager.cur_level + transform.parent.name + i,string.Empty);
-            if(tb!=string.Empty)
-                itemRoot.Find(i+"/"+tb).gameObject.SetActive(true);
+            string savedItem = PlayerPrefs.GetString(GameManager.cur_level + transform.parent.name + i,string.Empty);
+            if(savedItem!=string.Empty)
+                itemRoot.Find(i+"/"+savedItem).gameObject.SetActive(true);
         }
     }
     bool canUseItem()
@@ -87,14 +87,14 @@ public class putItem_op_canGet : baseGuizi
     {
         if (isOver)
             return;
-        Transform ttr = hasItem(tr);
+        Transform placed = hasItem(tr);
         print(11);
         // A filled slot is emptied on click: the item goes back to the inventory and the saved key
         // is removed, before any selected item is looked at.
-        if(ttr!=null)
+        if(placed!=null)
         { 
-            gameSceneManager.instance.getItem(null,ttr.name);
-            ttr.gameObject.SetActive(false);
+            gameSceneManager.instance.getItem(null,placed.name);
+            placed.gameObject.SetActive(false);
             PlayerPrefs.DeleteKey(GameManager.cur_level + transform.parent.name + tr.name);
         }
         else
