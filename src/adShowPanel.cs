@@ -303,21 +303,20 @@ public class adShowPanel : MonoBehaviour
     {
         if (timeOver3)
         {
-            // "timeC1" is read here, and a 600-second (10-minute) wait is measured from it. hour
-            // is a count of seconds left.
-            int hour = int.Parse(PlayerPrefs.GetString("timeC1", "0")) + 600 - int.Parse(getTimeC());
+            // "timeC1" is read here, and a 600-second (10-minute) wait is measured from it.
+            int secondsLeft = int.Parse(PlayerPrefs.GetString("timeC1", "0")) + 600 - int.Parse(getTimeC());
             if (Application.systemLanguage == SystemLanguage.Chinese )
             {
-                // hour / 60 is integer division, so the value is already rounded down before
-                // Math.Ceiling. For example, 119 seconds shows as 1.
-                tx.text = Math.Ceiling((float)(hour / 60)) +"分钟后才能观看视频";
+                // secondsLeft / 60 is integer division, so the value is already rounded down
+                // before Math.Ceiling. For example, 119 seconds shows as 1.
+                tx.text = Math.Ceiling((float)(secondsLeft / 60)) +"分钟后才能观看视频";
             }else
             {
-                tx.text = " You can watch the video after "+Math.Ceiling((float)(hour / 60)) +" minute";
+                tx.text = " You can watch the video after "+Math.Ceiling((float)(secondsLeft / 60)) +" minute";
             }
             // When the wait reaches zero, both ad buttons are re-enabled and the flag is cleared,
             // so this runs only once.
-            if (hour <= 0)
+            if (secondsLeft <= 0)
             {
                 timeOver3 = false;
                 tx.text = string.Empty;
