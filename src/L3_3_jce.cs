@@ -22,9 +22,9 @@ public class L3_3_jce : baseGuizi {
         if (getbool(c4, checkbool4)) {
             transform.Find("4").gameObject.SetActive(true);
         }
-        check111();
+        checkAllShown();
     }
-    void check111() {
+    void checkAllShown() {
         // Checks every child, so any other inactive child also keeps this closed.
         for (int i = 0; i < transform.childCount; i++) {
             if (!transform.GetChild(i).gameObject.activeSelf)
