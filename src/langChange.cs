@@ -33,12 +33,12 @@ public class langChange
         return pick("评分即可免费获得5个金币", "評価して5コインを無料でゲット", "Rate the game and get 5 free coins");
     }
 
-    public static string text1()
+    public static string NotEnoughGoldText()
     {
         return pick("金币不足，去商店看看吗？", "コインが足りません。ショップへ行きますか？", "Not enough coins. Visit the shop?");
     }
 
-    public static string text2()
+    public static string GoldBuysHintsText()
     {
         return pick("金币可以用来购买提示", "コインでヒントが買えます", "Coins buy hints");
     }

@@ -27,8 +27,8 @@ public class messageBox : MonoBehaviour
         EventInterface.AddOnEvent(close_btn1.gameObject, this.gameObject, "onClick", "onClick");
 
         // tipText is a public field set from the inspector. Awake fails if it is left unassigned.
-        message.text = langChange.text1();
-        tipText.text = langChange.text2();
+        message.text = langChange.NotEnoughGoldText();
+        tipText.text = langChange.GoldBuysHintsText();
     }
 
     public void onClick(GameObject go)
