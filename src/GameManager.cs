@@ -463,8 +463,7 @@ public class GameManager : MonoBehaviour {
     }
 
     public int getGoldCount() {
-        int goldCount= PlayerPrefs.GetInt("goldCount",3);
-        return goldCount;
+        return PlayerPrefs.GetInt("goldCount",3);
     }
     public void setGoldCount(int addCount)
     {

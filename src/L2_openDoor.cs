@@ -22,9 +22,8 @@ public class L2_openDoor : MonoBehaviour
         // openable for this panel's Cur_scene.
         if (CallObj.GetComponent<scenePanel_common>().isOver3)
         {
-            Transform tr = transform;
-            tr.GetComponent<scenePanel_common>().Over21();
-            tr.GetComponent<scenePanel_common>().changeOpenGuizi(21 + string.Empty);//标识桌子可以被打开了
+            transform.GetComponent<scenePanel_common>().Over21();
+            transform.GetComponent<scenePanel_common>().changeOpenGuizi(21 + string.Empty);//标识桌子可以被打开了
             GameInfoDataManager.GetInstance().addCanOpenName(21 + string.Empty, transform.GetComponent<scenePanel_common>().Cur_scene);
         }
 

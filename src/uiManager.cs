@@ -495,8 +495,7 @@ public class uiManager : MonoBehaviour
     public void selectItem(Transform tr)
     {
         audioManager.GetInstance().PlaySoundEffect("music/lookItem");
-        int itemCount = itemRoot.childCount;
-        for(int i = 0; i < itemCount; i++)
+        for(int i = 0; i < itemRoot.childCount; i++)
         {
             itemRoot.GetChild(i).Find("Image_jihuo").gameObject.SetActive(false);
         }
