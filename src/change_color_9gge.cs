@@ -43,19 +43,19 @@ public class change_color_9gge : baseGuizi {
         btn8 = this.transform.Find("btnRoot/8");
         btn9 = this.transform.Find("btnRoot/9");
 
-        NewEventInterface.AddOnEvent(btn1.gameObject.transform, new NewEventInterface.callBC(Click), "onClick");
-        NewEventInterface.AddOnEvent(btn2.gameObject.transform, new NewEventInterface.callBC(Click), "onClick");
-        NewEventInterface.AddOnEvent(btn3.gameObject.transform, new NewEventInterface.callBC(Click), "onClick");
-        NewEventInterface.AddOnEvent(btn4.gameObject.transform, new NewEventInterface.callBC(Click), "onClick");
-        NewEventInterface.AddOnEvent(btn5.gameObject.transform, new NewEventInterface.callBC(Click), "onClick");
-        NewEventInterface.AddOnEvent(btn6.gameObject.transform, new NewEventInterface.callBC(Click), "onClick");
-        NewEventInterface.AddOnEvent(btn7.gameObject.transform, new NewEventInterface.callBC(Click), "onClick");
-        NewEventInterface.AddOnEvent(btn8.gameObject.transform, new NewEventInterface.callBC(Click), "onClick");
-        NewEventInterface.AddOnEvent(btn9.gameObject.transform, new NewEventInterface.callBC(Click), "onClick");
+        NewEventInterface.AddOnEvent(btn1, new NewEventInterface.callBC(Click), "onClick");
+        NewEventInterface.AddOnEvent(btn2, new NewEventInterface.callBC(Click), "onClick");
+        NewEventInterface.AddOnEvent(btn3, new NewEventInterface.callBC(Click), "onClick");
+        NewEventInterface.AddOnEvent(btn4, new NewEventInterface.callBC(Click), "onClick");
+        NewEventInterface.AddOnEvent(btn5, new NewEventInterface.callBC(Click), "onClick");
+        NewEventInterface.AddOnEvent(btn6, new NewEventInterface.callBC(Click), "onClick");
+        NewEventInterface.AddOnEvent(btn7, new NewEventInterface.callBC(Click), "onClick");
+        NewEventInterface.AddOnEvent(btn8, new NewEventInterface.callBC(Click), "onClick");
+        NewEventInterface.AddOnEvent(btn9, new NewEventInterface.callBC(Click), "onClick");
 
         Mask = this.transform;
         // A click on the root itself closes the panel with an animation.
-        NewEventInterface.AddOnEvent(Mask.gameObject.transform, new NewEventInterface.callBC(Click1), "onClick");
+        NewEventInterface.AddOnEvent(Mask, new NewEventInterface.callBC(Click1), "onClick");
 
         isInit = true;
     }

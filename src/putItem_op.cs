@@ -62,7 +62,7 @@ public class putItem_op : baseGuizi
             GameObject go = gameSceneManager.instance.GetSelectOBJ();
             // This is a substring test on the whole list, so an item whose name is part of another
             // entry, e.g. "key" inside "key2", also matches.
-            if (((go) != null) && useItems.Contains((go).name))
+            if (go != null && useItems.Contains(go.name))
             {
                 if (!GetCanOp())
                 {

@@ -56,7 +56,7 @@ public class putItem_op_3 : baseGuizi
         if (tr == click_btn)
         {
             GameObject go = gameSceneManager.instance.GetSelectOBJ();
-            if (((go) != null) )
+            if (go != null)
             {
                 // Exact name match, unlike the substring test used by putItem_op.
                 if((useItem1==go.name)||( useItem2 == go.name)||(useItem3==go.name))

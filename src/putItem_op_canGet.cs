@@ -100,7 +100,7 @@ public class putItem_op_canGet : baseGuizi
         else
         { 
             GameObject go = gameSceneManager.instance.GetSelectOBJ();
-            if (((go) != null) && useItems.Contains((go).name))
+            if (go != null && useItems.Contains(go.name))
             {
                 if (!GetCanOp())
                 {

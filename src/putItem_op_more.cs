@@ -50,7 +50,7 @@ public class putItem_op_more : baseGuizi
         if (tr == click_btn)
         {
             GameObject go = gameSceneManager.instance.GetSelectOBJ();
-            if (((go) != null) )
+            if (go != null)
             {
                 // Exact name comparison; any other selected item raises clickEvent instead.
                 if((useItem1==go.name)||( useItem2 == go.name))

@@ -46,7 +46,7 @@ public class putItem_op_new : baseGuizi
             GameObject go = gameSceneManager.instance.GetSelectOBJ();
             // Reversed compared with putItem_op: the item's name must contain useItems, so an
             // empty useItems accepts any selected item.
-            if (((go) != null)&& (go.name.Contains(useItems)))
+            if (go != null && go.name.Contains(useItems))
             {
                 if (!GetCanOp())
                 {
