@@ -9,12 +9,12 @@ using UnityEngine.UI;
 public class Event_phone : MonoBehaviour
 {
     private Transform return_btn;
-    private Text te;
+    private Text infoText;
 
     void Start()
     {
         return_btn = transform.Find("return");
-        te = transform.Find("info").GetComponent<Text>();
+        infoText = transform.Find("info").GetComponent<Text>();
 
         EventInterface.AddOnEvent(return_btn.gameObject, this.gameObject, "Click", "onClick");
 
@@ -23,11 +23,11 @@ public class Event_phone : MonoBehaviour
         // the English text.
         if(Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified|| Application.systemLanguage == SystemLanguage.ChineseTraditional)
         {
-            te.text = "我需要电脑里的一个文件，通过电子邮件发给我，作为回报，我会告诉你开门密码";
+            infoText.text = "我需要电脑里的一个文件，通过电子邮件发给我，作为回报，我会告诉你开门密码";
         } else if(Application.systemLanguage == SystemLanguage.Japanese) {
-            te.text = "私はパソコンの中の1つのファイル、電子メール送ってくれて、見返りとして、私はあなたに教えてドアのパスワード";
+            infoText.text = "私はパソコンの中の1つのファイル、電子メール送ってくれて、見返りとして、私はあなたに教えてドアのパスワード";
         } else {
-            te.text = "I need a file on the computer and send it to me via email. In return, I'll tell you the password";
+            infoText.text = "I need a file on the computer and send it to me via email. In return, I'll tell you the password";
         }
     }
 

@@ -8,13 +8,13 @@ public class GoTo2 : MonoBehaviour {
     void Start()
     {
         // The step is saved at once, and the level pass follows 0.3 seconds later.
-        timerManager.GetInstance().addTimer(0.3f, gogo);
+        timerManager.GetInstance().addTimer(0.3f, goToLevel);
 
         GameManager.SetLevel1Step(nextStep);
 
     }
 
-    void gogo(int id, System.Object obj)
+    void goToLevel(int id, System.Object obj)
     {
         GameManager.passLevel(level);
     }

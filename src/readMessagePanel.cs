@@ -28,7 +28,7 @@ public class readMessagePanel : MonoBehaviour
 
     public delegate void talkOverCallback();
 
-    int taskIndex;
+    int talkIndex;
     ArrayList talkList;
 
     bool isAvatarTalk;
@@ -83,7 +83,7 @@ public class readMessagePanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Typing starts at the entry saved in taskIndex, which begins at 0 for a new panel.
+    /// Typing starts at the entry saved in talkIndex, which begins at 0 for a new panel.
     /// </summary>
     public void showTalk(int talkID, talkOverCallback CB = null)
     {
@@ -133,7 +133,7 @@ public class readMessagePanel : MonoBehaviour
     {
         // Each entry is "speaker|text"; speaker 0 is the avatar on the left, 3 hides both, and any
         // other number is the portrait shown on the right.
-        string talk = (string)talkList[taskIndex];
+        string talk = (string)talkList[talkIndex];
         string[] arr = talk.Split('|');
 
 
@@ -214,11 +214,11 @@ public class readMessagePanel : MonoBehaviour
         else if (tr == nextBtn)
         {
             nextBtn.gameObject.SetActive(false);
-            taskIndex++;
+            talkIndex++;
             talkText.text = string.Empty;
             // Reaching the end of the list fades the box out and closes, which runs the callback
             // and destroys the panel.
-            if (taskIndex == talkList.Count)
+            if (talkIndex == talkList.Count)
             {
                 avatar.DOLocalMoveX(-1000, 0.5f);
                 other.DOLocalMoveX(1000, 0.5f);
